@@ -1,0 +1,13 @@
+using System;
+using System.Web;
+
+namespace RalvoLio.Helpers
+{
+    public class UrlHelpers
+    {
+        public static string GetWebRoot(HttpRequest request)
+        {
+            return request.ApplicationPath.TrimEnd('/');
+        }
+    }
+}
