@@ -363,3 +363,18 @@ namespace RalvoLio.Data
         #endregion
 	}
 }
+
+namespace RalvoLio.Data
+{
+	/// <summary>
+	/// Names of the tables of the CmsDb provider.
+	/// </summary>
+	public struct Tables
+	{
+		public static string Area = @"domint_Areas";
+		public static string ContentPage = @"domint_ContentPages";
+		public static string ContentPageSection = @"domint_ContentPageSections";
+		public static string User = @"domint_Users";
+		public static string AreaAdministrator = @"domint_AreaAdministrators";
+	}
+}

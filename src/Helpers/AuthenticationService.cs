@@ -20,7 +20,13 @@ namespace RalvoLio.Helpers
         private System.Threading.SendOrPostCallback AuthenticateOperationCompleted;
         
         public AuthenticationService() {
-            this.Url = "https://webapi.example/Infra_AuthenticationService";
+            string urlSetting = System.Configuration.ConfigurationManager.AppSettings["AuthenticationServiceUrl"];
+            if ((urlSetting != null)) {
+                this.Url = urlSetting;
+            }
+            else {
+                this.Url = "https://webapi.example/Infra_AuthenticationService";
+            }
         }
         
         public event AuthenticateCompletedEventHandler AuthenticateCompleted;
@@ -66,6 +72,9 @@ namespace RalvoLio.Helpers
         }
     }
 
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+    public delegate void AuthenticateCompletedEventHandler(object sender, AuthenticateCompletedEventArgs e);
+    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -1,0 +1,7 @@
+namespace RalvoLio.X509
+{
+}
+
+namespace RalvoLio.Exceptions
+{
+}
