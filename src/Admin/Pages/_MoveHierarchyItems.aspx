@@ -1,0 +1,2 @@
+<%@ Page Language="C#" Inherits="RalvoLio.Admin.Pages._MoveHierarchyItems" %>
+<asp:Literal ID="ltrItems" runat="server" />
