@@ -178,7 +178,7 @@ namespace RalvoLio
             object[] state = new object[2];
 
             string[] controlState = new string[3];
-            if (_pageMode == ContentPageMode.Add || _pageMode == ContentPageMode.Edit)
+            if ((_pageMode == ContentPageMode.Add || _pageMode == ContentPageMode.Edit) && phPageLayoutControlEdit.Controls.Count > 0)
             {
                 controlState[0] = ((UserControl)phPageLayoutControlEdit.Controls[0]).AppRelativeVirtualPath.Replace(((UserControl)phPageLayoutControlEdit.Controls[0]).AppRelativeTemplateSourceDirectory, "");
                 controlState[1] = phPageLayoutControlEdit.Controls[0].ID;

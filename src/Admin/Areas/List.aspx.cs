@@ -85,6 +85,7 @@ namespace RalvoLio.Admin.Areas
                     .InnerJoin(AreaAdministrator.AreaIdColumn, Area.IdColumn)
                     .Where(AreaAdministrator.UserIdColumn.ToString())
                     .IsEqualTo(SecurityHelpers.GetLoggedInUserId(Session).Value)
+                    .And(ContentPage.ParentIdColumn.ToString()).IsNull()
                     .OrderAsc(Area.PositionColumn.QualifiedName.ToString())
                     .ExecuteReader())
                 {
