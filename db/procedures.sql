@@ -1,4 +1,8 @@
 -- The stored procedures that src/Data/SPs.cs calls.
+DROP PROCEDURE IF EXISTS domint_usp_GetSearchResults;
+DROP PROCEDURE IF EXISTS domint_usp_DeleteContentPageChildTree;
+DROP PROCEDURE IF EXISTS domint_usp_UpdateAreasForContentPageChildTree;
+
 DELIMITER //
 
 -- Live pages whose title or live section content holds the text: one row per live section.

@@ -1,4 +1,6 @@
 -- Tables of the CmsDb database, as the records in src/Data describe them.
+DROP TABLE IF EXISTS domint_Users, domint_Areas, domint_ContentPages, domint_ContentPageSections, domint_AreaAdministrators;
+
 CREATE TABLE domint_Users (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Login VARCHAR(100) NOT NULL,

@@ -16,7 +16,8 @@ INSERT INTO domint_ContentPages (Id, AreaId, ParentId, Title, ContentTemplate, T
   (2, 1, 1, 'Welcome', 'OneColumn.ascx', NULL, NULL, 1),
   (3, 2, NULL, 'News', 'OneColumn.ascx', NULL, NULL, 0),
   (4, 2, 3, 'Latest news', 'TwoColumn.ascx', NULL, NULL, 1),
-  (5, 2, 3, 'Archive', 'OneColumn.ascx', NULL, NULL, 2);
+  (5, 2, 3, 'Archive', 'OneColumn.ascx', NULL, NULL, 2),
+  (6, 2, 4, 'Events', 'OneColumn.ascx', NULL, NULL, 1);
 
 INSERT INTO domint_ContentPageSections (PageId, SectionName, SectionContent) VALUES
   (1, 'ColumnOne', '<p>Welcome to the home page.</p>'),
@@ -24,4 +25,5 @@ INSERT INTO domint_ContentPageSections (PageId, SectionName, SectionContent) VAL
   (3, 'ColumnOne', '<p>News of the company.</p>'),
   (4, 'ColumnOne', '<p>The new office opens in spring.</p>'),
   (4, 'ColumnTwo', '<p>Contact the office team.</p>'),
-  (5, 'ColumnOne', '<p>Older news.</p>');
+  (5, 'ColumnOne', '<p>Older news.</p>'),
+  (6, 'ColumnOne', '<p>Coming events.</p>');
