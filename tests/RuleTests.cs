@@ -53,8 +53,10 @@ namespace RalvoLio.Tests
         [Fact]
         public void HeaderGraphicAndFooter_FallBackToTheAreaTopPageThenTheDefaults()
         {
-            var site = new Site();
-            site.Get("/Default.aspx?page_id=2");
+            Site site = LoggedIn("admin");
+            site.Get("/Default.aspx?page_mode=Edit&page_id=2");
+            site.Post(new Dictionary<string, string>(), "btnSavePage");
+            Assert.EndsWith("/Default.aspx?page_id=2", site.Url);
             Assert.Contains("src=\"/Images/home_graphic.jpg\"", site.Html);
             Assert.Contains("<p>Home area footer</p>", site.Html);
             site.Get("/Default.aspx?page_id=4");
