@@ -132,8 +132,7 @@ namespace SubSonic
 
     public enum TableType
     {
-        Table,
-        View
+        Table
     }
 
     public static class TableSchema
