@@ -65,6 +65,7 @@ namespace RalvoLio
                         resultsTable.Rows[resultsTable.Rows.Count - 1]["Text"] = resultsTable.Rows[resultsTable.Rows.Count - 1]["Text"].ToString() + " " + reader["SectionContent"].ToString();
                     }
                 }
+                reader.Close();
 
                 //
                 // Set up the page

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace RalvoLio.Tests
 {
-    /// <summary>The rules that the jobs rest on: rights, fallbacks, search summaries, subtree
+    /// <summary>The rules that the jobs rest on: rights, fallbacks, search summaries and connections, subtree
     /// deletes and login refusals.</summary>
     public class RuleTests
     {
@@ -62,6 +62,17 @@ namespace RalvoLio.Tests
             site.Get("/Default.aspx?page_id=4");
             Assert.Contains("src=\"/Images/topgraphic_home.jpg\"", site.Html);
             Assert.Contains("<p class=\"default_footer\">", site.Html);
+            site.Get("/Images/home_graphic.jpg");
+            site.Get("/Images/topgraphic_home.jpg");
+        }
+
+        [Fact]
+        public void Searches_GiveBackTheirDatabaseConnections()
+        {
+            var site = new Site();
+            for (int i = 0; i < 110; i++)
+                Assert.Contains("Latest news", site.Get("/SearchResults.aspx?search_text=news"));
+            site.Get("/Default.aspx");
         }
 
         [Fact]
