@@ -10,7 +10,9 @@ dotnet build "$top/RalvoLio.slnx" -nologo -v q
 "$top/host/stop.sh"
 mkdir -p "$run"
 sed -e "s#@RUN@#$run#g" -e "s#@TOP@#$top#g" "$top/host/nginx.conf" > "$run/nginx.conf"
-setsid fastcgi-mono-server4 --socket=tcp:127.0.0.1:9000 \
+# A unix socket, open to nginx's workers: a TCP port stays taken for a minute after a stop.
+umask 0
+setsid fastcgi-mono-server4 --socket=unix:$run/fastcgi.sock \
   --applications="127.0.0.1:8080:/:$top/src,127.0.0.1:8081:/:$top/stubs/AuthenticationService" \
   > "$run/fastcgi.log" 2>&1 < /dev/null &
 echo $! > "$run/fastcgi.pid"

@@ -7,5 +7,5 @@ pids=$(cat "$run/nginx.pid" "$run/fastcgi.pid" 2>/dev/null)
 for pid in $pids; do
   while kill -0 "$pid" 2>/dev/null && ! grep -qs ") Z" "/proc/$pid/stat"; do sleep 0.2; done
 done
-rm -f "$run/nginx.pid" "$run/fastcgi.pid"
+rm -f "$run/nginx.pid" "$run/fastcgi.pid" "$run/fastcgi.sock"
 exit 0

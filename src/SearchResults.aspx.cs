@@ -114,8 +114,8 @@ namespace RalvoLio
                 returnText = completeText.ToString();
             }
 
-            returnText = Regex.Replace(returnText, @"<\s*\w.*?>", "");
-            returnText = Regex.Replace(returnText, @"<\s*\/\s*\w\s*.*?>|<\s*br\s*>", "");
+            returnText = Regex.Replace(returnText, @"<\s*\w.*?(>|$)", "");
+            returnText = Regex.Replace(returnText, @"<\s*\/\s*\w\s*.*?(>|$)|<\s*br\s*>", "");
 
             if ((returnText.Length) > 200)
             {

@@ -109,6 +109,12 @@ namespace RalvoLio.Tests
         [Fact]
         public void J07_Areas_ListAndSaveTheirOrder()
         {
+            var user = new Site();
+            user.LogIn("user", "user-pass");
+            user.Post(Values("areaPositions", "2,1"));
+            var areaAdmin = new Site();
+            areaAdmin.LogIn("areaadmin", "areaadmin-pass");
+            Assert.Equal(new[] { "2" }, areaAdmin.ListItemIds());
             site.LogIn("admin", "admin-pass");
             Assert.Equal(new[] { "1", "2" }, site.ListItemIds());
             site.Post(Values("areaPositions", "2,1"));

@@ -26,6 +26,7 @@ namespace RalvoLio.Tests
         {
             Assert.Contains(SecurityError, new Site().Get("/Default.aspx?page_mode=Edit&page_id=4"));
             Assert.Contains(SecurityError, new Site().Get("/Default.aspx?page_mode=Add&parent_id=4"));
+            new Site().Get("/Default.aspx?page_mode=Add");
             Site areaAdmin = LoggedIn("areaadmin");
             Assert.Contains(SecurityError, areaAdmin.Get("/Default.aspx?page_mode=Edit&page_id=1"));
             Assert.DoesNotContain(SecurityError, areaAdmin.Get("/Default.aspx?page_mode=Edit&page_id=4"));

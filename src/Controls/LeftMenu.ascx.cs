@@ -23,8 +23,8 @@ namespace RalvoLio.Controls
                 int pageId = -1;
                 if (!String.IsNullOrEmpty(Request.QueryString["page_id"]))
                 {
-                    // A value that fails to parse leaves pageId at 0 rather than -1, so the
-                    // per-page branch runs for id 0.
+                    // A value that fails to parse leaves pageId at 0 rather than -1, which matches
+                    // no page.
                     int.TryParse(Request.QueryString["page_id"], out pageId);
                 }
                 else if (!String.IsNullOrEmpty(Request.QueryString["parent_id"]))
@@ -39,8 +39,8 @@ namespace RalvoLio.Controls
         private void LoadMenuItems(int pageId)
         {
             // -1 means no page was requested, so only the top-level area pages are listed, with
-            // none expanded.
-            if (pageId == -1)
+            // none expanded; so are they for a page id that matches no page.
+            if (pageId == -1 || ContentPage.FetchByID(pageId) == null)
             {
                 // Top-level pages are those with no parent; the join with Area supplies each one's
                 // title and position.

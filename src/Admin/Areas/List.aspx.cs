@@ -45,8 +45,14 @@ namespace RalvoLio.Admin.Areas
                 List<SqlQuery> updateQueries = new List<SqlQuery>();
                 for (int i = 0; i < newAreaPositions.Length; i++)
                 {
-                    SqlQuery query = DB.Update<Area>().Set(Area.PositionColumn).EqualTo(i + 1).Where(Area.IdColumn.ToString()).IsEqualTo(newAreaPositions[i]);
-                    updateQueries.Add(query);
+                    //
+                    // Only the areas that the user may administer are moved
+                    int areaId;
+                    if (SecurityHelpers.IsSystemAdministrator(Session) || (int.TryParse(newAreaPositions[i], out areaId) && SecurityHelpers.IsAreaAdministrator(Session, areaId)))
+                    {
+                        SqlQuery query = DB.Update<Area>().Set(Area.PositionColumn).EqualTo(i + 1).Where(Area.IdColumn.ToString()).IsEqualTo(newAreaPositions[i]);
+                        updateQueries.Add(query);
+                    }
                 }
                 SqlQuery.ExecuteTransaction(updateQueries);
             }

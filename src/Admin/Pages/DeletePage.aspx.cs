@@ -54,6 +54,7 @@ namespace RalvoLio.Admin.Pages
                 ContentPageCollection childPages = DB.Select()
                                                    .From(Tables.ContentPage)
                                                    .Where(ContentPage.ParentIdColumn).IsEqualTo(objPage.Id)
+                                                   .And(ContentPage.IsDeletedColumn.ToString()).IsNotEqualTo(1)
                                                    .ExecuteAsCollection<ContentPageCollection>();
 
                 // Only SysAdmin and Area Admins should ever get here.

@@ -32,7 +32,7 @@ namespace RalvoLio.Admin.Pages
             ContentPage parentPage = ContentPage.FetchByID(_pageId);
             
             if (SecurityHelpers.IsSystemAdministrator(Session) ||
-                SecurityHelpers.IsAreaAdministrator(Session, parentPage.AreaId.Value))
+                (parentPage != null && SecurityHelpers.IsAreaAdministrator(Session, parentPage.AreaId.Value)))
             {
                 if (this.Page.IsPostBack)
                 {

@@ -145,7 +145,8 @@ namespace RalvoLio.Admin.Pages
                 //
                 // Make sure we should even be doing this
                 if (SecurityHelpers.IsSystemAdministrator(Session) ||
-                    (SecurityHelpers.IsAreaAdministrator(Session, parentPage.AreaId)
+                    (parentPage != null && pageToMove != null
+                    && SecurityHelpers.IsAreaAdministrator(Session, parentPage.AreaId)
                     && SecurityHelpers.IsAreaAdministrator(Session, pageToMove.AreaId)))
                 {
                     //

@@ -66,12 +66,14 @@ namespace RalvoLio.Admin.Users
             }
 
             User user = LoadUser(_userId);
+            if (user != null)
+            {
+                // delete area administrator before the user..
+                DB.Delete().From(Tables.AreaAdministrator).Where(AreaAdministrator.UserIdColumn.ToString()).IsEqualTo(user.Id)
+                    .Execute();
 
-            // delete area administrator before the user..
-            DB.Delete().From(Tables.AreaAdministrator).Where(AreaAdministrator.UserIdColumn.ToString()).IsEqualTo(user.Id)
-                .Execute();
-
-            Data.User.Destroy(user.Id);
+                Data.User.Destroy(user.Id);
+            }
                         
             Response.Redirect(string.Format("{0}/Admin/Users/List.aspx", UrlHelpers.GetWebRoot(Request)));
         }
